@@ -17,7 +17,7 @@ namespace MineRel
 
             //assuming we have biggest rows at teh top
 
-            stringRecords = stringInput.Split('\n');
+            stringRecords = stringInput.Split('\n', ';');
             stringFields = stringRecords[0].Split(',');
 
             double[,] d=new double[stringRecords.Length, stringFields.Length];
@@ -52,7 +52,7 @@ namespace MineRel
 
             //assuming we have biggest rows at teh top
 
-            stringRecords = stringInput.Split('\n');
+            stringRecords = stringInput.Split('\n', ';');
             stringFields = stringRecords[0].Split(',');
 
             int[,] d = new int[stringRecords.Length, stringFields.Length];
