@@ -266,8 +266,8 @@ namespace MineRel
 
         private void button1_Click(object sender, RoutedEventArgs e)
         {
-
-
+            sectionManualDefinitionGuideWindow sectionManualDefinitionGuideWindowInstance = new sectionManualDefinitionGuideWindow();
+            sectionManualDefinitionGuideWindowInstance.Show();
         }
 
         /// <summary>
@@ -842,7 +842,7 @@ namespace MineRel
         }
 
         /// <summary>
-        /// Columns used here: 0 is moment, 1 is curvature, 3 is bottom strain and 4 is upper
+        /// Columns used here: 0 is moment, 1 is curvature, 2 is bottom strain and 3 is upper
         /// strain.
         /// </summary>
         private void momentCurvatureCanvas_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
@@ -858,7 +858,7 @@ namespace MineRel
                 for (int i = 0; i < pointMomentCurvatureData.Length / 7; i++)
                 {
 
-                    stringForMessage += "upper strain \t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 4].ToString();
+                    stringForMessage += "upper strain \t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 3].ToString();
                     stringForMessage += "\n";
 
                     stringForMessage += "moment \t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 0].ToString();
@@ -867,7 +867,7 @@ namespace MineRel
                     stringForMessage += "curvature\t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 1].ToString();
                     stringForMessage += "\n";
 
-                    stringForMessage += "bottom strain\t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 3].ToString();
+                    stringForMessage += "bottom strain\t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 2].ToString();
                     stringForMessage += "\n\n";
                 }
 
@@ -892,7 +892,7 @@ namespace MineRel
                 for (int i = 0; i < pointMomentCurvatureData.Length / 7; i++)
                 {
 
-                    stringForMessage += "upper strain \t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 4].ToString();
+                    stringForMessage += "upper strain \t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 3].ToString();
                     stringForMessage += "\n";
 
                     stringForMessage += "moment \t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 0].ToString();
@@ -901,7 +901,7 @@ namespace MineRel
                     stringForMessage += "curvature\t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 1].ToString();
                     stringForMessage += "\n";
 
-                    stringForMessage += "bottom strain\t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 3].ToString();
+                    stringForMessage += "bottom strain\t(point " + i.ToString() + ") \t: " + pointMomentCurvatureData[i, 2].ToString();
                     stringForMessage += "\n\n";
                 }
 
