@@ -85,13 +85,24 @@ namespace MineRel
 
         private void loadFromFileButton_Click(object sender, RoutedEventArgs e)
         {
-            
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "text files (*.txt)|*.txt|all files (*.*)|*.*";
+
+            if (openFileDialog.ShowDialog() == true)
+            {
+                concreteStressStrainDataTextBox.Text = System.IO.File.ReadAllText(openFileDialog.FileName);
+            }
         }
 
         private void saveToFileButton_Click(object sender, RoutedEventArgs e)
         {
-            
-            
+            SaveFileDialog saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = "text files (*.txt)|*.txt|all files (*.*)|*.*";
+
+            if (saveFileDialog.ShowDialog() == true)
+            {
+                System.IO.File.WriteAllText(saveFileDialog.FileName, concreteStressStrainDataTextBox.Text);
+            }
         }
 
         private void button1_Click(object sender, RoutedEventArgs e)
