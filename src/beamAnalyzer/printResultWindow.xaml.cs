@@ -251,17 +251,17 @@ namespace beamAnalyzer
                                 TableCell newTableCell;
 
                                 // neutral axis depth
-                                newTableCell = new TableCell(new Paragraph(new Run(String.Format("{0:0.####}", pointMomentCurvatureDataInput[i, 3]))));
+                                newTableCell = new TableCell(new Paragraph(new Run(String.Format("{0:0.####}", pointMomentCurvatureDataInput[i, 4]))));
                                 newTableCell.TextAlignment = TextAlignment.Center;
                                 newTableRow.Cells.Add(newTableCell);
 
                                 // section curvature
-                                newTableCell = new TableCell(new Paragraph(new Run(String.Format("{0:0.####}", pointMomentCurvatureDataInput[i, 0]))));
+                                newTableCell = new TableCell(new Paragraph(new Run(String.Format("{0:0.####}", pointMomentCurvatureDataInput[i, 1]))));
                                 newTableCell.TextAlignment = TextAlignment.Center;
                                 newTableRow.Cells.Add(newTableCell);
 
                                 // section moment
-                                newTableCell = new TableCell(new Paragraph(new Run(String.Format("{0:0.####}", pointMomentCurvatureDataInput[i, 1]))));
+                                newTableCell = new TableCell(new Paragraph(new Run(String.Format("{0:0.####}", pointMomentCurvatureDataInput[i, 0]))));
                                 newTableCell.TextAlignment = TextAlignment.Center;
                                 newTableRow.Cells.Add(newTableCell);
 
@@ -271,7 +271,7 @@ namespace beamAnalyzer
                                 newTableRow.Cells.Add(newTableCell);
 
                                 // section balance strain
-                                newTableCell = new TableCell(new Paragraph(new Run(String.Format("{0:0.####}", pointMomentCurvatureDataInput[i, 4]))));
+                                newTableCell = new TableCell(new Paragraph(new Run(String.Format("{0:0.####}", pointMomentCurvatureDataInput[i, 3]))));
                                 newTableCell.TextAlignment = TextAlignment.Center;
                                 newTableRow.Cells.Add(newTableCell);
 
@@ -404,7 +404,9 @@ namespace beamAnalyzer
 
         private void Hyperlink_Click(object sender, RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.structural-tools.example");
+            System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo("http://www.structural-tools.example");
+            processStartInfo.UseShellExecute = true;
+            System.Diagnostics.Process.Start(processStartInfo);
         }
 
         private void closeButton_Click(object sender, RoutedEventArgs e)
