@@ -118,6 +118,9 @@ namespace MineRel
         {
             InitializeComponent();
 
+            // Checked in code, once the controls that its handler enables and clears all exist.
+            simplifiedRectangularSectionDefinitionCheckBox.IsChecked = true;
+
             if (licenseTypeInput == 0)
             {
                 Title += " - EVALUATION LIMITED VERSION";
