@@ -539,10 +539,11 @@ namespace MineRel
 
             sectionElementalAnalysisInstance.precisionNeutralAxisIncrementMM = Convert.ToInt32(precisionDistanceNeutralAxisIncrementComboBox.Text.ToString());
 
-            // These values are parsed with the current culture. The items use a comma as the
-            // decimal separator, for example "0,0002".
-            bottomStrainIncrementBuffer = (float)(Convert.ToDouble(bottomStrainIncrementComboBox.Text));
-            bottomStrainEndTrialBuffer = (float)(Convert.ToDouble(bottomStrainEndTrialComboBox.Text));
+            // The items use a comma as the decimal separator, for example "0,0002", so they are
+            // read with a comma decimal separator on every system.
+            System.Globalization.NumberFormatInfo commaDecimalFormat = new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "," };
+            bottomStrainIncrementBuffer = (float)(Convert.ToDouble(bottomStrainIncrementComboBox.Text, commaDecimalFormat));
+            bottomStrainEndTrialBuffer = (float)(Convert.ToDouble(bottomStrainEndTrialComboBox.Text, commaDecimalFormat));
             precisionDistanceNeutralAxisBuffer = Convert.ToInt32(precisionDistanceNeutralAxisIncrementComboBox.Text);
 
             // The inputs stay disabled while the worker runs and are turned back on only in

@@ -265,25 +265,25 @@ namespace beamAnalyzer
             {
                 for (int i = 0; i < this.pointMomentCurvatureDataCopy.Length / 7; i++)
                 {
-                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 0].ToString();
+                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 0].ToString(System.Globalization.CultureInfo.InvariantCulture);
                     outputInCSV += ",";
 
-                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 1].ToString();
+                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 1].ToString(System.Globalization.CultureInfo.InvariantCulture);
                     outputInCSV += ",";
 
-                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 2].ToString();
+                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 2].ToString(System.Globalization.CultureInfo.InvariantCulture);
                     outputInCSV += ",";
 
-                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 3].ToString();
+                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 3].ToString(System.Globalization.CultureInfo.InvariantCulture);
                     outputInCSV += ",";
 
-                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 4].ToString();
+                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 4].ToString(System.Globalization.CultureInfo.InvariantCulture);
                     outputInCSV += ",";
 
-                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 5].ToString();
+                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 5].ToString(System.Globalization.CultureInfo.InvariantCulture);
                     outputInCSV += ",";
 
-                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 6].ToString();
+                    outputInCSV += this.pointMomentCurvatureDataCopy[i, 6].ToString(System.Globalization.CultureInfo.InvariantCulture);
                     outputInCSV += "\n";
                 }
             }

@@ -76,7 +76,7 @@ namespace beamAnalyzer.Tests
         [Fact]
         public void manuallyDefinedMaterialsTypedAsThePresetCurvesGiveThePresetRows()
         {
-            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             // the 420 MPa steel curve and the 30 MPa concrete curve, typed as "stress,strain" rows in Pa
             string steelText = "-654275300,-0.05\n-651143500,-0.0461\n-643628300,-0.0404\n-632122400,-0.0356\n-614867400,-0.0299\n-590370900,-0.0241\n"
                 + "-565889100,-0.0196\n-533379700,-0.015\n-494149600,-0.0108\n-462240800,-0.0082\n-420000000,-0.0055\n-420000000,-0.0022\n0,0\n"
