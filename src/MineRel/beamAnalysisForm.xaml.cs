@@ -168,7 +168,8 @@ namespace MineRel
 
         /// <summary>
         /// Runs back on the UI thread. It turns the inputs and buttons back on that
-        /// getMomentCurvature_Click turned off, then reorders and plots the result.
+        /// getMomentCurvature_Click turned off. If the worker failed, it shows the error and stops;
+        /// otherwise it reorders and plots the result.
         /// </summary>
         private void BackgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -181,6 +182,12 @@ namespace MineRel
             processingLabel.Foreground = myBrush;
             #region formatted out
             detailedCalculationResultButton.IsEnabled = true;
+
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
 
             // The print window receives this reference, so printing uses the form as it looks
             // after the latest run.
@@ -248,11 +255,6 @@ namespace MineRel
                 pc.Add(new Point(pointMomentCurvatureData[i, 1] * multiplicationOfCurvature, pointMomentCurvatureData[i, 0] / scaleOfMoment));
             }
             polyLine.Points = pc;
-
-            if (e.Error != null)
-            {
-                MessageBox.Show(e.Error.Message);
-            }
             #endregion
         }
 

@@ -113,13 +113,13 @@ namespace MineRel
 
         /// <summary>
         /// The array is refreshed from the current text even if Refresh Curve was never pressed, so
-        /// whoever opened the window can read it after Close.
+        /// whoever opened the window can read it after the window is hidden; Input Data shows it again.
         /// </summary>
         private void closeAndUseButton_Click(object sender, RoutedEventArgs e)
         {
             stressStrainDataConcreteManuallyDefined = stringToArrayOfDoubles.loadAndProduce(concreteStressStrainDataTextBox.Text);
 
-            this.Close();
+            this.Hide();
         }
 
         /// <summary>

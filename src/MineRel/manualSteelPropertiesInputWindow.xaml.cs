@@ -22,7 +22,7 @@ namespace MineRel
         {
             stressStrainDataSteelManuallyDefined = stringToArrayOfDoubles.loadAndProduce(steelStressStrainDataTextBox.Text);
 
-            this.Close();
+            this.Hide();
         }
     }
 }
