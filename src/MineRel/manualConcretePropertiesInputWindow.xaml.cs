@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -119,6 +120,15 @@ namespace MineRel
         {
             stressStrainDataConcreteManuallyDefined = stringToArrayOfDoubles.loadAndProduce(concreteStressStrainDataTextBox.Text);
 
+            this.Hide();
+        }
+
+        /// <summary>
+        /// The title-bar close only hides the window, so Input Data can show the same instance again.
+        /// </summary>
+        private void Window_Closing(object sender, CancelEventArgs e)
+        {
+            e.Cancel = true;
             this.Hide();
         }
 

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 
 namespace MineRel
@@ -22,6 +23,15 @@ namespace MineRel
         {
             stressStrainDataSteelManuallyDefined = stringToArrayOfDoubles.loadAndProduce(steelStressStrainDataTextBox.Text);
 
+            this.Hide();
+        }
+
+        /// <summary>
+        /// The title-bar close only hides the window, so Input Data can show the same instance again.
+        /// </summary>
+        private void Window_Closing(object sender, CancelEventArgs e)
+        {
+            e.Cancel = true;
             this.Hide();
         }
     }
