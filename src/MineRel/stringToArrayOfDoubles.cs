@@ -33,7 +33,7 @@ namespace MineRel
                     {
                         decimal d2 = 0;
 
-                decimal.TryParse(singleRecord[j].ToString(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out d2);
+                d2 = decimal.Parse(singleRecord[j].ToString(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture);
 
                         d[i, j] = (double)d2;
                     }
@@ -68,7 +68,7 @@ namespace MineRel
                     {
                         decimal d2 = 0;
 
-                        decimal.TryParse(singleRecord[j].ToString(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out d2);
+                        d2 = decimal.Parse(singleRecord[j].ToString(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture);
 
                         d[i, j] = (int)d2;
                     }

@@ -92,6 +92,8 @@ namespace beamAnalyzer.Tests
             double[][] manual = rowsByBottomStrain(run(section, false, false, 0, 0, stringToArrayOfDoubles.loadAndProduce(concreteText), stringToArrayOfDoubles.loadAndProduce(steelText)));
 
             Assert.Equal(preset.Length, manual.Length);
+            // a typo in a table is reported, not read as 0
+            Assert.Throws<FormatException>(() => stringToArrayOfDoubles.loadAndProduce("0,0\n420000000,0.0O22"));
             for (int i = 0; i < preset.Length; i++)
             {
                 Assert.Equal(preset[i][4], manual[i][4]);

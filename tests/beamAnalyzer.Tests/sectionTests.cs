@@ -26,6 +26,7 @@ namespace beamAnalyzer.Tests
             Assert.Equal(600, section.maximumYMM);
             Assert.Equal(section.elementTrueOrFalse, typedOnLines.elementTrueOrFalse);
             Assert.Equal(section.boolElementMaterialConcreteSteel, typedOnLines.boolElementMaterialConcreteSteel);
+            Assert.Throws<FormatException>(() => stringToArrayOfDoubles.loadAndProduce_int("0,0; 0,6OO; 700,600; 700,0"));
 
             // every cell lies inside the rectangle; bar centres and cells within the radius are steel
             foreach (bool inside in section.elementTrueOrFalse)
