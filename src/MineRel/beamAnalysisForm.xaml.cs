@@ -291,7 +291,7 @@ namespace MineRel
                 // show through.
                 mainWindowSrc.CompositionTarget.BackgroundColor = System.Windows.Media.Color.FromArgb(0, 0, 0, 0);
 
-                System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
+                using System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
                 float DpiX = g.DpiX;
                 float DpiY = g.DpiY;
 
@@ -300,18 +300,18 @@ namespace MineRel
                 margins.cxLeftWidth = Convert.ToInt32(0 * (DpiX / 96));
                 margins.cxRightWidth = Convert.ToInt32(Width * (DpiX / 96));
                 margins.cyTopHeight = Convert.ToInt32(0 * (DpiX / 96));
-                margins.cyBottomHeight = Convert.ToInt32(Height * (DpiX / 96));
+                margins.cyBottomHeight = Convert.ToInt32(Height * (DpiY / 96));
 
                 int result = DwmExtendFrameIntoClientArea(mainWindowSrc.Handle, ref margins);
 
                 // Makes window background transparent    
-                Application.Current.MainWindow.Background = System.Windows.Media.Brushes.Transparent;
+                this.Background = System.Windows.Media.Brushes.Transparent;
 
             }
             catch (DllNotFoundException)
             {
                 // doesn't support DWM     
-                Application.Current.MainWindow.Background = System.Windows.Media.Brushes.Blue;
+                this.Background = System.Windows.Media.Brushes.Blue;
             }
         }
 

@@ -212,7 +212,7 @@ namespace MineRel
                 mainWindowSrc.CompositionTarget.BackgroundColor = Color.FromArgb(0, 0, 0, 0);
 
                 //Getting system resolution variables
-                System.Drawing.Graphics desktop = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
+                using System.Drawing.Graphics desktop = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
                 float DesktopDpiX = desktop.DpiX;
                 float DesktopDpiY = desktop.DpiY;
 
@@ -223,12 +223,13 @@ namespace MineRel
                 margins.cxLeftWidth = Convert.ToInt32(0 * (DesktopDpiX / 96));
                 margins.cxRightWidth = Convert.ToInt32(this.Width * (DesktopDpiX / 96));
                 margins.cyTopHeight = Convert.ToInt32(0 * (DesktopDpiX / 96));
-                margins.cyBottomHeight = Convert.ToInt32(this.Height * (DesktopDpiX / 96));
+                margins.cyBottomHeight = Convert.ToInt32(this.Height * (DesktopDpiY / 96));
 
                 //Apply the margins
                 int hr = DwmExtendFrameIntoClientArea(mainWindowSrc.Handle, ref margins);
 
-                Application.Current.MainWindow.Background = System.Windows.Media.Brushes.Transparent;
+                // A failed call, as when composition is off, gets the blue of a missing DwmApi.dll.
+                Application.Current.MainWindow.Background = hr >= 0 ? System.Windows.Media.Brushes.Transparent : System.Windows.Media.Brushes.Blue;
             }
             catch (DllNotFoundException)
             {

@@ -134,7 +134,7 @@ namespace MineRel
 
         /// <summary>
         /// On success, no window background is changed here. Only when DwmApi.dll is missing does
-        /// the main window turn blue.
+        /// this window turn blue.
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
@@ -144,7 +144,7 @@ namespace MineRel
                 HwndSource mainWindowSrc = HwndSource.FromHwnd(mainWindowPtr);
                 mainWindowSrc.CompositionTarget.BackgroundColor = System.Windows.Media.Color.FromArgb(0, 0, 0, 0);
 
-                System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
+                using System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
                 float dpiX = ((System.Drawing.Graphics)g).DpiX;
                 float dpiY = ((System.Drawing.Graphics)g).DpiY;
 
@@ -152,12 +152,12 @@ namespace MineRel
                 margins.cxLeftWidth = Convert.ToInt32(0 * (dpiX / 96));
                 margins.cxRightWidth = Convert.ToInt32(this.Width * (dpiX / 96));
                 margins.cyTopHeight = Convert.ToInt32(0 * (dpiX / 96));
-                margins.cyBottomHeight = Convert.ToInt32(this.Height * (dpiX / 96));
+                margins.cyBottomHeight = Convert.ToInt32(this.Height * (dpiY / 96));
                 int hr = DwmExtendFrameIntoClientArea(mainWindowSrc.Handle, ref margins);
             }
             catch (System.DllNotFoundException)
             {
-                Application.Current.MainWindow.Background = System.Windows.Media.Brushes.Blue;
+                this.Background = System.Windows.Media.Brushes.Blue;
             }
         }
     }

@@ -63,7 +63,7 @@ namespace MineRel
                 HwndSource mainWindowSrc = HwndSource.FromHwnd(mainWindowPtr);
                 mainWindowSrc.CompositionTarget.BackgroundColor = System.Windows.Media.Color.FromArgb(0, 0, 0, 0);
 
-                System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
+                using System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
                 float dpiX = ((System.Drawing.Graphics)g).DpiX;
                 float dpiY = ((System.Drawing.Graphics)g).DpiY;
 
@@ -71,16 +71,16 @@ namespace MineRel
                 margins.cxLeftWidth = Convert.ToInt32(0 * (dpiX / 96));
                 margins.cxRightWidth = Convert.ToInt32(this.Width * (dpiX / 96));
                 margins.cyTopHeight = Convert.ToInt32(0 * (dpiX / 96));
-                margins.cyBottomHeight = Convert.ToInt32(this.Height * (dpiX / 96));
+                margins.cyBottomHeight = Convert.ToInt32(this.Height * (dpiY / 96));
                 int hr = DwmExtendFrameIntoClientArea(mainWindowSrc.Handle, ref margins);
-                // This changes the application's main window, not this one.
-                Application.Current.MainWindow.Background = System.Windows.Media.Brushes.Transparent;
+                // A failed call, as when composition is off, gets the blue of a missing DwmApi.dll.
+                this.Background = hr >= 0 ? System.Windows.Media.Brushes.Transparent : System.Windows.Media.Brushes.Blue;
             }
             catch (System.DllNotFoundException)
             {
                 // Only a missing DwmApi.dll is caught. Any other failure in this handler
                 // propagates.
-                Application.Current.MainWindow.Background = System.Windows.Media.Brushes.Blue;
+                this.Background = System.Windows.Media.Brushes.Blue;
             }
         }
 

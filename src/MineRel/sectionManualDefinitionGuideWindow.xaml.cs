@@ -76,7 +76,7 @@ namespace MineRel
                 mainWindowSrc.CompositionTarget.BackgroundColor = Color.FromArgb(0, 0, 0, 0);
 
                 //adjust dpi to fit screen resolution (screenDpi_Ratio)
-                System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
+                using System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
                 float dpiX, dpiY;
                 dpiX = g.DpiX;
                 dpiY = g.DpiY;
@@ -87,16 +87,15 @@ namespace MineRel
                 margins.cxLeftWidth = System.Convert.ToInt32(0.00 * (dpiX / 96));
                 margins.cxRightWidth = System.Convert.ToInt32(this.Width * (dpiX / 96));
                 margins.cyTopHeight = System.Convert.ToInt32(0.00 * (dpiX / 96));
-                // The vertical margin is scaled with dpiX, not dpiY.
-                margins.cyBottomHeight = System.Convert.ToInt32(this.Height * (dpiX / 96));
+                margins.cyBottomHeight = System.Convert.ToInt32(this.Height * (dpiY / 96));
 
                 int hr = DwmExtendFrameIntoClientArea(mainWindowSrc.Handle, ref margins);
-                // This changes the application's main window, not this guide window.
-                Application.Current.MainWindow.Background = System.Windows.Media.Brushes.Transparent;
+                // A failed call, as when composition is off, gets the blue of a missing DwmApi.dll.
+                this.Background = hr >= 0 ? System.Windows.Media.Brushes.Transparent : System.Windows.Media.Brushes.Blue;
             }
             catch (System.DllNotFoundException)
             {
-                Application.Current.MainWindow.Background = System.Windows.Media.Brushes.Blue;
+                this.Background = System.Windows.Media.Brushes.Blue;
             }
         }
     }

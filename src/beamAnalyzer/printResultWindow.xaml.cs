@@ -380,7 +380,7 @@ namespace beamAnalyzer
                 // WPF sizes are in device-independent units of 1/96 inch, but DWM margins are in
                 // pixels. The scale factor converts between them. For example, a Width of 900 at
                 // 144 dpi becomes 900 * 1.5 = 1350 pixels.
-                var dpiScale = System.Drawing.Graphics.FromHwnd(hWnd);
+                using var dpiScale = System.Drawing.Graphics.FromHwnd(hWnd);
                 var dpiX = dpiScale.DpiX;
                 var dpiY = dpiScale.DpiY;
 
@@ -390,15 +390,16 @@ namespace beamAnalyzer
                 margins.cxLeftWidth = Convert.ToInt32(0 * (dpiX/ 96));
                 margins.cxRightWidth = Convert.ToInt32(Width * (dpiX / 96));
                 margins.cyTopHeight = Convert.ToInt32(0 * (dpiX / 96));
-                margins.cyBottomHeight = Convert.ToInt32(Height * (dpiX / 96));
+                margins.cyBottomHeight = Convert.ToInt32(Height * (dpiY / 96));
 
                 int nReturn = DwmExtendFrameIntoClientArea(tempHwndSource.Handle, ref margins);
 
-                System.Windows.Application.Current.MainWindow.Background = System.Windows.Media.Brushes.Transparent;
+                // A failed call, as when composition is off, gets the blue of a missing DwmApi.dll.
+                Background = nReturn >= 0 ? System.Windows.Media.Brushes.Transparent : System.Windows.Media.Brushes.Blue;
             }
             catch (System.DllNotFoundException)
             {
-                System.Windows.Application.Current.MainWindow.Background = System.Windows.Media.Brushes.Blue;
+                Background = System.Windows.Media.Brushes.Blue;
             }
         }
 
