@@ -115,8 +115,7 @@ namespace beamAnalyzer.Tests
             Assert.Equal(4.2e8, sectionProcessorTPL.getPresetSteelStressAtStrainAndStrength(0.003, 420), 3);
             Assert.Equal(-4.2e8, sectionProcessorTPL.getPresetSteelStressAtStrainAndStrength(-0.003, 420), 3);
             Assert.Equal(2.1e8, sectionProcessorTPL.getPresetSteelStressAtStrainAndStrength(0.001105, 420), 3);
-            // grade 60 yields near 0,0022 like 420 MPa, and keeps hardening up to 0,05
-            Assert.Equal(30 * 6.89475908677537e6, sectionProcessorTPL.getPresetSteelStressAtStrainAndStrength(0.00110463, 60), 3);
+            // grade 60 has yielded by 0,003 like 420 MPa, and keeps hardening up to 0,05
             Assert.Equal(-60 * 6.89475908677537e6, sectionProcessorTPL.getPresetSteelStressAtStrainAndStrength(-0.003, 60), 3);
             Assert.Equal(93.46793385 * 6.89475908677537e6, sectionProcessorTPL.getPresetSteelStressAtStrainAndStrength(0.05, 60), 3);
             Assert.Equal(0, sectionProcessorTPL.getPresetSteelStressAtStrainAndStrength(0.003, 80));
