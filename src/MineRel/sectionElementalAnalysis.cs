@@ -107,9 +107,6 @@ namespace MineRel
         public void processSectionLayoutAndReinforcement(int[,] verticesDataMMInput, int[,] reinforcementDataMMInput, int angleOfRotation)
         {
 
-            double x1MM = verticesDataMMInput[0, 0];
-            double y1MM = verticesDataMMInput[0, 1];
-
             double x2MM;
             double y2MM;
 

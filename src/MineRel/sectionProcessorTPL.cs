@@ -98,9 +98,8 @@ namespace MineRel
         /// Same interpolation rule as the steel version: rows ordered by ascending strain, stress
         /// in column 0, and 0 outside the range.
         /// </summary>
-        public static double getManuallyDefinedConcreteStressAtStrain(double[,] concreteStressStrainDataInput, double strainInput)
+        public static double getManuallyDefinedConcreteStressAtStrain(double[,] concreteStressStrainData, double strainInput)
         {
-            double[,] concreteStressStrainData = concreteStressStrainDataInput;
             double outputResult = 0;
             for (int trialPointNumber = 0; trialPointNumber < (concreteStressStrainData.Length / 2); trialPointNumber++)
             {
@@ -358,9 +357,8 @@ namespace MineRel
         /// Manual steel curve; strains beyond the first or last row give 0 stress rather than being
         /// held at the end value.
         /// </summary>
-        public static double getManuallyDefinedSteelStressAtStrain(double[,] steelStressStrainDataInput, double strainInput)
+        public static double getManuallyDefinedSteelStressAtStrain(double[,] steelStressStrainData, double strainInput)
         {
-            double[,] steelStressStrainData = steelStressStrainDataInput;
             double outputResult = 0;
             for (int trialPointNumber = 0; trialPointNumber < (steelStressStrainData.Length / 2); trialPointNumber++)
             {
@@ -413,20 +411,20 @@ namespace MineRel
             )
         {
             // This count of steel elements is not used later in the method.
-            int elementNumberTotalWithinSection = 0;
+            int steelElementNumberTotal = 0;
             for (int elementXNumberCounter = 0; elementXNumberCounter < maximumXMM; elementXNumberCounter++)
             {
                 for (int elementYNumberCounter = 0; elementYNumberCounter < maximumYMM; elementYNumberCounter++)
                 {
                     if (boolElementMaterialConcreteOrSteel[elementXNumberCounter, elementYNumberCounter] == false)
                     {
-                        elementNumberTotalWithinSection++;
+                        steelElementNumberTotal++;
                     }
                 }
             }
 
 
-            System.Collections.Generic.List<double[]> positiveMomentCurvaturePointsList = new System.Collections.Generic.List<double[]>();
+            List<double[]> positiveMomentCurvaturePointsList = new List<double[]>();
             // Example: end 0.01 and increment 0.001 give (0.01 - 0.0001) / 0.001 = 9.9, truncated
             // to 9 trial strains.
             int steps_Strain = (int)((bottomStrainEndTrialInput - 0.0001) / bottomStrainIncrementInput);
@@ -435,12 +433,12 @@ namespace MineRel
             {
                 // The increment is truncated to five decimals before use, so the trial strains
                 // start at 0.0001 and avoid float drift.
-                bottomStrainTrialStrains[i] = 0.0001 + ((int)(bottomStrainIncrementInput * 100000) / (double)100000) * i;
+                bottomStrainTrialStrains[i] = 0.0001 + ((int)(bottomStrainIncrementInput * 100000) / 100000.0) * i;
             }
 
             // Each bottom strain is solved independently in parallel, so list order does not
             // follow strain order; results are collected under a lock.
-            System.Threading.Tasks.Parallel.ForEach(bottomStrainTrialStrains,
+            Parallel.ForEach(bottomStrainTrialStrains,
 
             bottomStrain =>
             {
@@ -448,7 +446,7 @@ namespace MineRel
                 double compressiveResultantForce = 0;
                 // The neutral axis trial starts at the bottom row and moves up by the trial
                 // increment until the net force first turns compressive.
-                double neutralAxisLine = (double)maximumYMM - 1; // should be bottom of the section
+                double neutralAxisLine = maximumYMM - 1; // should be bottom of the section
                 // Stops once the axis reaches y = 25; if no trial there balances, this strain adds
                 // no point.
                 while (neutralAxisLine > 25.00)
@@ -464,13 +462,13 @@ namespace MineRel
                         {
                             // bottom, strain : plus,
                             elementStrainStressY[elementYNumberTrialCounter, 1]
-                                = ((double)neutralAxisLine - elementLocationMM[0, elementYNumberTrialCounter, 1])
-                                / (double)neutralAxisLine
+                                = (neutralAxisLine - elementLocationMM[0, elementYNumberTrialCounter, 1])
+                                / neutralAxisLine
                                 * bottomStrain; // strain start
 
                             elementStrainStressYStoreCopy[elementYNumberTrialCounter, 1]
-                                = ((double)neutralAxisLine - elementLocationMM[0, elementYNumberTrialCounter, 1])
-                                / (double)neutralAxisLine
+                                = (neutralAxisLine - elementLocationMM[0, elementYNumberTrialCounter, 1])
+                                / neutralAxisLine
                                 * bottomStrain; // strain start
                         }
                         // Above the axis the strain is negative, meaning compression in the
@@ -480,12 +478,12 @@ namespace MineRel
                             // up, strain : minus, - 
                             elementStrainStressY[elementYNumberTrialCounter, 1]
                                 = -(elementLocationMM[0, elementYNumberTrialCounter, 1] - (int)neutralAxisLine)
-                                / (double)neutralAxisLine
+                                / neutralAxisLine
                                 * bottomStrain;
 
                             elementStrainStressYStoreCopy[elementYNumberTrialCounter, 1]
                                 = -1 * (elementLocationMM[0, elementYNumberTrialCounter, 1] - (int)neutralAxisLine)
-                                / (double)neutralAxisLine
+                                / neutralAxisLine
                                 * bottomStrain;
                         }
                     }
@@ -604,7 +602,7 @@ namespace MineRel
                                     // mm
                                     positiveMomentResultantForce += elementStrainStress[elementXNumberTrialCounter, elementYNumberTrialCounter, 0]
                                         * 0.001 * 0.001
-                                        * (neutralAxisLine - elementLocationMM[elementXNumberTrialCounter, elementYNumberTrialCounter, 1]) / (double)1000;
+                                        * (neutralAxisLine - elementLocationMM[elementXNumberTrialCounter, elementYNumberTrialCounter, 1]) / 1000.0;
                                 }
 
                                 if (elementLocationMM[elementXNumberTrialCounter, elementYNumberTrialCounter, 1] > neutralAxisLine)
@@ -615,7 +613,7 @@ namespace MineRel
                                     // minus - minus = plus
                                     positiveMomentResultantForce += -1 * elementStrainStress[elementXNumberTrialCounter, elementYNumberTrialCounter, 0]
                                        * 0.001 * 0.001
-                                       * (elementLocationMM[elementXNumberTrialCounter, elementYNumberTrialCounter, 1] - neutralAxisLine) / (double)1000;
+                                       * (elementLocationMM[elementXNumberTrialCounter, elementYNumberTrialCounter, 1] - neutralAxisLine) / 1000.0;
                                 }
                             }
                         }
@@ -669,7 +667,7 @@ namespace MineRel
                         lock (positiveMomentCurvaturePointsList)
                         {
                             positiveMomentCurvaturePointsList.Add(new double[] { positiveMomentResultantForce,
-                                                                                   ((double)bottomStrain / (double)neutralAxisLine) * (double)1000,
+                                                                                   (bottomStrain / neutralAxisLine) * 1000,
                                                                                     bottomStrain,
                                                                                     concreteExtremeFiberStrain,
                                                                                     maximumYMM - neutralAxisLine,
@@ -692,21 +690,21 @@ namespace MineRel
 
             // Copies the jagged list into a rectangular array with one row per converged strain,
             // in completion order. It is empty if nothing converged.
-            double[,] positiveMomentCurvaturePointsProcessingDummy
-                = new double[System.Linq.Enumerable.Count(positiveMomentCurvaturePointsList), 7];
+            double[,] positiveMomentCurvaturePointsArray
+                = new double[positiveMomentCurvaturePointsList.Count, 7];
             // momentMax, curvatureMax, bottom strain, ECFS fiber, NA depth, bottom fiber no stress, steel rupture
-            for (int i = 0; i < System.Linq.Enumerable.Count(positiveMomentCurvaturePointsList); i++)
+            for (int i = 0; i < positiveMomentCurvaturePointsList.Count; i++)
             {
-                positiveMomentCurvaturePointsProcessingDummy[i, 0] = positiveMomentCurvaturePointsList[i][0];
-                positiveMomentCurvaturePointsProcessingDummy[i, 1] = positiveMomentCurvaturePointsList[i][1];
-                positiveMomentCurvaturePointsProcessingDummy[i, 2] = positiveMomentCurvaturePointsList[i][2];
-                positiveMomentCurvaturePointsProcessingDummy[i, 3] = positiveMomentCurvaturePointsList[i][3];
-                positiveMomentCurvaturePointsProcessingDummy[i, 4] = positiveMomentCurvaturePointsList[i][4];
-                positiveMomentCurvaturePointsProcessingDummy[i, 5] = positiveMomentCurvaturePointsList[i][5];
-                positiveMomentCurvaturePointsProcessingDummy[i, 6] = positiveMomentCurvaturePointsList[i][6];
+                positiveMomentCurvaturePointsArray[i, 0] = positiveMomentCurvaturePointsList[i][0];
+                positiveMomentCurvaturePointsArray[i, 1] = positiveMomentCurvaturePointsList[i][1];
+                positiveMomentCurvaturePointsArray[i, 2] = positiveMomentCurvaturePointsList[i][2];
+                positiveMomentCurvaturePointsArray[i, 3] = positiveMomentCurvaturePointsList[i][3];
+                positiveMomentCurvaturePointsArray[i, 4] = positiveMomentCurvaturePointsList[i][4];
+                positiveMomentCurvaturePointsArray[i, 5] = positiveMomentCurvaturePointsList[i][5];
+                positiveMomentCurvaturePointsArray[i, 6] = positiveMomentCurvaturePointsList[i][6];
             }
 
-            return positiveMomentCurvaturePointsProcessingDummy;
+            return positiveMomentCurvaturePointsArray;
 
         }
 

@@ -31,9 +31,7 @@ namespace MineRel
 
                     for (int j = 0; j < singleRecord.Length; j++)
                     {
-                        decimal d2 = 0;
-
-                d2 = decimal.Parse(singleRecord[j].ToString(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture);
+                        decimal d2 = decimal.Parse(singleRecord[j], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture);
 
                         d[i, j] = (double)d2;
                     }
@@ -66,9 +64,7 @@ namespace MineRel
 
                     for (int j = 0; j < singleRecord.Length; j++)
                     {
-                        decimal d2 = 0;
-
-                        d2 = decimal.Parse(singleRecord[j].ToString(), System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture);
+                        decimal d2 = decimal.Parse(singleRecord[j], System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture);
 
                         d[i, j] = (int)d2;
                     }
