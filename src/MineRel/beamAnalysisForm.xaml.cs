@@ -195,17 +195,17 @@ namespace MineRel
 
             // Each result row has 7 columns, so Length / 7 is the row count.
             double[,] buffer = new double[((pointMomentCurvatureData.Length) / 7), 7];
-            int kk = 0;
+            int strainKey = 0;
             #region
             // Rows are reordered by column 2 scaled to an integer key, (int)(value * 10000), in
-            // ascending key order. kk walks the keys 0, 1, 2 and so on, and each pass copies every
+            // ascending key order. strainKey walks the keys 0, 1, 2 and so on, and each pass copies every
             // row with that key. For example, 0.0002 gives key 2 and 0.00029 also gives key 2.
             // Rows with equal keys keep their original relative order.
             for (int k = 0; k < ((pointMomentCurvatureData.Length) / 7); )
             {
                 for (int i = 0; i < ((pointMomentCurvatureData.Length) / 7); i++)
                 {
-                    if ((int)(pointMomentCurvatureData[i, 2] * 10000) == kk)
+                    if ((int)(pointMomentCurvatureData[i, 2] * 10000) == strainKey)
                     {
                         buffer[k, 0] = pointMomentCurvatureData[i, 0];
                         buffer[k, 1] = pointMomentCurvatureData[i, 1];
@@ -217,26 +217,24 @@ namespace MineRel
                         k++;
                     }
                 }
-                kk++;
+                strainKey++;
             }
 
             pointMomentCurvatureData = buffer;
 
             #endregion
 
-            // Despite its name, minimumCurvature ends up holding the largest curvature, because
-            // the comparison keeps the bigger value. Both maxima start at 0, so negative values
-            // never become the maximum.
-            double maximumMoment = 0, minimumCurvature = 0;
+            // Both maxima start at 0, so negative values never become the maximum.
+            double maximumMoment = 0, maximumCurvature = 0;
             for (int i = 0; i < pointMomentCurvatureData.Length / 7; i++)
             {
                 if (maximumMoment < pointMomentCurvatureData[i, 0])
                 {
                     maximumMoment = pointMomentCurvatureData[i, 0];
                 }
-                if (minimumCurvature < pointMomentCurvatureData[i, 1])
+                if (maximumCurvature < pointMomentCurvatureData[i, 1])
                 {
-                    minimumCurvature = pointMomentCurvatureData[i, 1];
+                    maximumCurvature = pointMomentCurvatureData[i, 1];
                 }
             }
 
@@ -244,7 +242,7 @@ namespace MineRel
             // For example, a maximum moment of 350 gives scaleOfMoment 2, so 350 plots at 175. A
             // maximum curvature of 0.0005 gives a factor of 750000, so 0.0005 plots at 375.
             scaleOfMoment = maximumMoment / 175;
-            multiplicationOfCurvature = 375 / minimumCurvature;
+            multiplicationOfCurvature = 375 / maximumCurvature;
             PointCollection pc = new PointCollection();
             // The curve always starts at the origin. This extra first point shifts polyline index
             // i to data row i - 1, which the marker tooltips in polyLine_MouseLeftButtonUp depend
@@ -336,11 +334,11 @@ namespace MineRel
 
         private void Rectangle_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {
-            if (simplifiedRectangularSectionDefinitionCheckBox.IsChecked == true && simplifiedRectangularSectionDefinitionCheckBox.IsChecked == true)
+            if (simplifiedRectangularSectionDefinitionCheckBox.IsChecked == true)
             {
                 // The combo box text is parsed to int, so the message shows the selected values in
                 // millimetres.
-                string stringMessage = "Here is the dimension of the beam" + "\nsectionHeight(mm) = " + Convert.ToInt32(sectionHeightComboBox.Text.ToString()).ToString() + "\nsectionWidth(mm) = " + Convert.ToInt32(sectionWidthComboBox.Text.ToString()).ToString();
+                string stringMessage = "Here is the dimension of the beam" + "\nsectionHeight(mm) = " + Convert.ToInt32(sectionHeightComboBox.Text).ToString() + "\nsectionWidth(mm) = " + Convert.ToInt32(sectionWidthComboBox.Text).ToString();
 
                 MessageBox.Show(stringMessage, "simplified input section dimension");
             }
@@ -412,16 +410,14 @@ namespace MineRel
                 sectionLayout[3, 0] = Convert.ToInt32(sectionWidthComboBox.Text);
                 sectionLayout[3, 1] = 0;
 
-                double tempNumberBottomReinforcement = numberOfBottomReinforcementSlider.Value;
-                int numberOfBottomReinforcement = Convert.ToInt32(tempNumberBottomReinforcement.ToString());
-                double tempNumberUpperReinforcement = numberOfUpperReinforcementSlider.Value;
+                int numberOfBottomReinforcement = Convert.ToInt32(numberOfBottomReinforcementSlider.Value.ToString());
 
-                int[,] sectionReinforcement = new int[numberOfBottomReinforcement + Convert.ToInt32(tempNumberUpperReinforcement.ToString()), 3];
+                int[,] sectionReinforcement = new int[numberOfBottomReinforcement + Convert.ToInt32(numberOfUpperReinforcementSlider.Value.ToString()), 3];
                 // Bars are spaced evenly with integer division. A 400 mm width with 5 bars gives
                 // 400 / 6 = 66, so the bars sit at x = 66, 132, 198, 264 and 330. The slider
                 // minimum of 2 keeps the divisor at least 3.
-                int bottomReinforcementHorizontalDistance = Convert.ToInt32(sectionWidthComboBox.Text.ToString()) / (Convert.ToInt32(numberOfBottomReinforcementSlider.Value.ToString()) + 1);
-                int upperReinforcementHorizontalDistance = Convert.ToInt32(sectionWidthComboBox.Text.ToString()) / (Convert.ToInt32(numberOfUpperReinforcementSlider.Value.ToString()) + 1);
+                int bottomReinforcementHorizontalDistance = Convert.ToInt32(sectionWidthComboBox.Text) / (Convert.ToInt32(numberOfBottomReinforcementSlider.Value.ToString()) + 1);
+                int upperReinforcementHorizontalDistance = Convert.ToInt32(sectionWidthComboBox.Text) / (Convert.ToInt32(numberOfUpperReinforcementSlider.Value.ToString()) + 1);
                 for (int i = 0; i < Convert.ToInt32(numberOfBottomReinforcementSlider.Value.ToString()); i++)
                 {
                     sectionReinforcement[i, 0] = bottomReinforcementHorizontalDistance * (i + 1);
@@ -433,7 +429,7 @@ namespace MineRel
                 for (int i = 0; i < Convert.ToInt32(numberOfUpperReinforcementSlider.Value.ToString()); i++)
                 {
                     sectionReinforcement[i + numberOfBottomReinforcement, 0] = upperReinforcementHorizontalDistance * (i + 1);
-                    sectionReinforcement[i + numberOfBottomReinforcement, 1] = Convert.ToInt32(sectionHeightComboBox.Text.ToString()) - Convert.ToInt32(upperReinforcementToTopComboBox.Text);
+                    sectionReinforcement[i + numberOfBottomReinforcement, 1] = Convert.ToInt32(sectionHeightComboBox.Text) - Convert.ToInt32(upperReinforcementToTopComboBox.Text);
                     sectionReinforcement[i + numberOfBottomReinforcement, 2] = Convert.ToInt32(upperReinforcementDiameterComboBox.Text);
                 }
                 // With rotation off the angle passed is 0. With rotation on, the combo box value
@@ -478,13 +474,13 @@ namespace MineRel
 
                 if (MPaConcretePresetRadioButton.IsChecked == true)
                 {
-                    sectionElementalAnalysisInstance.concretePresetStrengthType = Convert.ToInt32(MPaConcretePresetStrengthComboBox.Text.ToString());
+                    sectionElementalAnalysisInstance.concretePresetStrengthType = Convert.ToInt32(MPaConcretePresetStrengthComboBox.Text);
                 }
                 if (psiConcretePresetRadioButton.IsChecked == true)
                 {
                     // Converts psi to MPa using 6894.75 Pa per psi, then truncates. For example,
                     // 4000 psi gives 27.579 MPa, which is stored as 27.
-                    sectionElementalAnalysisInstance.concretePresetStrengthType = (int)((Convert.ToDouble(psiConcretePresetStrengthComboBox.Text.ToString()) * 6894.75) / 1000000);
+                    sectionElementalAnalysisInstance.concretePresetStrengthType = (int)((Convert.ToDouble(psiConcretePresetStrengthComboBox.Text) * 6894.75) / 1000000);
                 }
 
             }
@@ -503,11 +499,11 @@ namespace MineRel
                 {
                     // The item text starts with the grade, so a substring match picks 420 or 520
                     // out of the descriptive text.
-                    if (MPaSteelStrengthComboBox.Text.ToString().Contains("420"))
+                    if (MPaSteelStrengthComboBox.Text.Contains("420"))
                     {
                         sectionElementalAnalysisInstance.steelPresetStrengthType = 420;
                     }
-                    if (MPaSteelStrengthComboBox.Text.ToString().Contains("520"))
+                    if (MPaSteelStrengthComboBox.Text.Contains("520"))
                     {
                         sectionElementalAnalysisInstance.steelPresetStrengthType = 520;
                     }
@@ -516,15 +512,15 @@ namespace MineRel
                 {
                     // StartsWith is used on purpose; Contains would also match the "60" inside the
                     // 40 ksi item's ultimate strength.
-                    if (ksiSteelStrengthComboBox.Text.ToString().StartsWith("40"))
+                    if (ksiSteelStrengthComboBox.Text.StartsWith("40"))
                     {
                         sectionElementalAnalysisInstance.steelPresetStrengthType = 40;
                     }
-                    if (ksiSteelStrengthComboBox.Text.ToString().StartsWith("60"))
+                    if (ksiSteelStrengthComboBox.Text.StartsWith("60"))
                     {
                         sectionElementalAnalysisInstance.steelPresetStrengthType = 60;
                     }
-                    if (ksiSteelStrengthComboBox.Text.ToString().StartsWith("75"))
+                    if (ksiSteelStrengthComboBox.Text.StartsWith("75"))
                     {
                         sectionElementalAnalysisInstance.steelPresetStrengthType = 75;
                     }
@@ -539,7 +535,7 @@ namespace MineRel
                 steelPropertiesManualDefinitionStressStrainData = manualSteelPropertiesInputWindowInstance.stressStrainDataSteelManuallyDefined;
             }
 
-            sectionElementalAnalysisInstance.precisionNeutralAxisIncrementMM = Convert.ToInt32(precisionDistanceNeutralAxisIncrementComboBox.Text.ToString());
+            sectionElementalAnalysisInstance.precisionNeutralAxisIncrementMM = Convert.ToInt32(precisionDistanceNeutralAxisIncrementComboBox.Text);
 
             // The items use a comma as the decimal separator, for example "0,0002", so they are
             // read with a comma decimal separator on every system.
@@ -754,8 +750,8 @@ namespace MineRel
                 rectangleSection.VerticalAlignment = VerticalAlignment.Center;
                 rectangleSection.StrokeThickness = 2;
                 rectangleSection.Stroke = Brushes.Black;
-                rectangleSection.Height = Convert.ToInt32(sectionHeightComboBox.Text.ToString()) / 5;
-                rectangleSection.Width = Convert.ToInt32(sectionWidthComboBox.Text.ToString()) / 5;
+                rectangleSection.Height = Convert.ToInt32(sectionHeightComboBox.Text) / 5;
+                rectangleSection.Width = Convert.ToInt32(sectionWidthComboBox.Text) / 5;
                 rectangleSection.Margin = new Thickness((sectionCanvas.Width / 2 - rectangleSection.Width / 2), sectionCanvas.Height / 2 - rectangleSection.Height / 2, rectangleSection.Margin.Right, rectangleSection.Margin.Bottom);
 
                 sectionCanvas.Children.Add(rectangleSection);
@@ -763,7 +759,7 @@ namespace MineRel
 
                 // The bar spacing is the same as in getMomentCurvature_Click, so the drawing
                 // matches the analysed layout.
-                int distBtm = Convert.ToInt32(sectionWidthComboBox.Text.ToString()) / (Convert.ToInt32(numberOfBottomReinforcementSlider.Value.ToString()) + 1);
+                int distBtm = Convert.ToInt32(sectionWidthComboBox.Text) / (Convert.ToInt32(numberOfBottomReinforcementSlider.Value.ToString()) + 1);
                 Ellipse[] cirBottomReinforcement = new Ellipse[Convert.ToInt32(numberOfBottomReinforcementSlider.Value)];
 
                 for (int i = 0; i < Convert.ToInt32(numberOfBottomReinforcementSlider.Value.ToString()); i++)
@@ -774,14 +770,14 @@ namespace MineRel
                     cirBottomReinforcement[i].Fill = Brushes.DarkBlue;
                     cirBottomReinforcement[i].HorizontalAlignment = HorizontalAlignment.Center;
                     cirBottomReinforcement[i].VerticalAlignment = VerticalAlignment.Center;
-                    cirBottomReinforcement[i].Width = Convert.ToInt32(bottomReinforcementDiameterComboBox.Text.ToString()) / 5;
-                    cirBottomReinforcement[i].Height = Convert.ToInt32(bottomReinforcementDiameterComboBox.Text.ToString()) / 5;
-                    cirBottomReinforcement[i].Margin = new Thickness(sectionCanvas.Width / 2 - rectangleSection.Width / 2 + (i + 1) * distBtm / 5 - Convert.ToInt32(bottomReinforcementDiameterComboBox.Text.ToString()) / 2 / 5, (sectionCanvas.Height / 2 - rectangleSection.Height / 2 + Convert.ToInt32(bottomReinforcementToBottomComboBox.Text.ToString()) / 5) - (Convert.ToInt32(bottomReinforcementDiameterComboBox.Text.ToString()) / 2 / 5), rectangleSection.Margin.Right, rectangleSection.Margin.Bottom);
+                    cirBottomReinforcement[i].Width = Convert.ToInt32(bottomReinforcementDiameterComboBox.Text) / 5;
+                    cirBottomReinforcement[i].Height = Convert.ToInt32(bottomReinforcementDiameterComboBox.Text) / 5;
+                    cirBottomReinforcement[i].Margin = new Thickness(sectionCanvas.Width / 2 - rectangleSection.Width / 2 + (i + 1) * distBtm / 5 - Convert.ToInt32(bottomReinforcementDiameterComboBox.Text) / 2 / 5, (sectionCanvas.Height / 2 - rectangleSection.Height / 2 + Convert.ToInt32(bottomReinforcementToBottomComboBox.Text) / 5) - (Convert.ToInt32(bottomReinforcementDiameterComboBox.Text) / 2 / 5), rectangleSection.Margin.Right, rectangleSection.Margin.Bottom);
 
                     sectionCanvas.Children.Add(cirBottomReinforcement[i]);
 
                 }
-                int distTop = Convert.ToInt32(sectionWidthComboBox.Text.ToString()) / (Convert.ToInt32(numberOfUpperReinforcementSlider.Value.ToString()) + 1);
+                int distTop = Convert.ToInt32(sectionWidthComboBox.Text) / (Convert.ToInt32(numberOfUpperReinforcementSlider.Value.ToString()) + 1);
                 Ellipse[] cirUpperReinforcement = new Ellipse[Convert.ToInt32(numberOfUpperReinforcementSlider.Value)];
 
                 for (int i = 0; i < Convert.ToInt32(numberOfUpperReinforcementSlider.Value.ToString()); i++)
@@ -792,12 +788,12 @@ namespace MineRel
                     cirUpperReinforcement[i].Fill = Brushes.DarkBlue;
                     cirUpperReinforcement[i].HorizontalAlignment = HorizontalAlignment.Center;
                     cirUpperReinforcement[i].VerticalAlignment = VerticalAlignment.Center;
-                    cirUpperReinforcement[i].Width = Convert.ToInt32(upperReinforcementDiameterComboBox.Text.ToString()) / 5;
-                    cirUpperReinforcement[i].Height = Convert.ToInt32(upperReinforcementDiameterComboBox.Text.ToString()) / 5;
+                    cirUpperReinforcement[i].Width = Convert.ToInt32(upperReinforcementDiameterComboBox.Text) / 5;
+                    cirUpperReinforcement[i].Height = Convert.ToInt32(upperReinforcementDiameterComboBox.Text) / 5;
                     // Upper bars are placed from the lower edge of the drawn rectangle upward, and
                     // bottom bars from its top edge downward. The canvas y axis points down, the
                     // same as the coordinates sent to the analysis.
-                    cirUpperReinforcement[i].Margin = new Thickness(sectionCanvas.Width / 2 - rectangleSection.Width / 2 + (i + 1) * distTop / 5 - Convert.ToInt32(upperReinforcementDiameterComboBox.Text.ToString()) / 2 / 5, (sectionCanvas.Height / 2 + rectangleSection.Height / 2 - Convert.ToInt32(upperReinforcementToTopComboBox.Text.ToString()) / 5) - (Convert.ToInt32(upperReinforcementDiameterComboBox.Text.ToString()) / 2 / 5), rectangleSection.Margin.Right, rectangleSection.Margin.Bottom);
+                    cirUpperReinforcement[i].Margin = new Thickness(sectionCanvas.Width / 2 - rectangleSection.Width / 2 + (i + 1) * distTop / 5 - Convert.ToInt32(upperReinforcementDiameterComboBox.Text) / 2 / 5, (sectionCanvas.Height / 2 + rectangleSection.Height / 2 - Convert.ToInt32(upperReinforcementToTopComboBox.Text) / 5) - (Convert.ToInt32(upperReinforcementDiameterComboBox.Text) / 2 / 5), rectangleSection.Margin.Right, rectangleSection.Margin.Bottom);
                     sectionCanvas.Children.Add(cirUpperReinforcement[i]);
                 }
 
@@ -998,7 +994,7 @@ namespace MineRel
                 }
             }
             circlePoints = new Ellipse[polyLine.Points.Count];
-            int ss = 0;
+            int dataRowNumber = 0;
             for (int i = 0; i < polyLine.Points.Count; i++)
             {
                 circlePoints[i] = new Ellipse();
@@ -1010,7 +1006,7 @@ namespace MineRel
                 // point.
                 circlePoints[i].Margin = new Thickness(polyLine.Points[i].X - (circlePoints[i].Width / 2), polyLine.Points[i].Y - (circlePoints[i].Height / 2), 0, 0);
 
-                // Point 0 is the origin added in RunWorkerCompleted and has no data row. ss
+                // Point 0 is the origin added in RunWorkerCompleted and has no data row. dataRowNumber
                 // therefore runs one behind i, and the tooltip shows curvature, moment to 4
                 // decimals.
                 if (i == 0)
@@ -1019,8 +1015,8 @@ namespace MineRel
                 }
                 if (i != 0)
                 {
-                    circlePoints[i].ToolTip = string.Format("{0:0.####}", pointMomentCurvatureData[ss, 1]) + " , " + string.Format("{0:0.####}", pointMomentCurvatureData[ss, 0]);
-                    ss++;
+                    circlePoints[i].ToolTip = string.Format("{0:0.####}", pointMomentCurvatureData[dataRowNumber, 1]) + " , " + string.Format("{0:0.####}", pointMomentCurvatureData[dataRowNumber, 0]);
+                    dataRowNumber++;
                 }
                 momentCurvatureCanvas.Children.Add(circlePoints[i]);
             }
