@@ -145,8 +145,8 @@ namespace MineRel
                 mainWindowSrc.CompositionTarget.BackgroundColor = System.Windows.Media.Color.FromArgb(0, 0, 0, 0);
 
                 using System.Drawing.Graphics g = System.Drawing.Graphics.FromHwnd(mainWindowPtr);
-                float dpiX = ((System.Drawing.Graphics)g).DpiX;
-                float dpiY = ((System.Drawing.Graphics)g).DpiY;
+                float dpiX = g.DpiX;
+                float dpiY = g.DpiY;
 
                 MARGINS margins = new MARGINS();
                 margins.cxLeftWidth = Convert.ToInt32(0 * (dpiX / 96));

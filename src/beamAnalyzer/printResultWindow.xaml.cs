@@ -69,10 +69,7 @@ namespace beamAnalyzer
                     Paragraph sectionInfoParagraph = new Paragraph();
                     sectionInfoParagraph.FontSize = 11;
 
-                    // IsChecked is a nullable bool. Comparing with true already excludes both null
-                    // and false.
-                    if (beamAnalysisFormInput.simplifiedRectangularSectionDefinitionCheckBox.IsChecked == true &&
-                        beamAnalysisFormInput.simplifiedRectangularSectionDefinitionCheckBox.IsChecked != null)
+                    if (beamAnalysisFormInput.simplifiedRectangularSectionDefinitionCheckBox.IsChecked == true)
                     {
                         //== simplified input definition
                         sectionInfoParagraph.Inlines.Add(new Bold(new Run("Section Shape Definition (using simplified rectangular definition)")));
@@ -81,10 +78,10 @@ namespace beamAnalyzer
 
                         // section info data
                         sectionInfoParagraph.Inlines.Add(new Run("(rectangular) section height (mm)" + "\t\t\t\t :  " +
-                            beamAnalysisFormInput.sectionHeightComboBox.Text.ToString()));
+                            beamAnalysisFormInput.sectionHeightComboBox.Text));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                         sectionInfoParagraph.Inlines.Add(new Run("(rectangular) section width (mm)" + "\t\t\t\t :  " +
-                            beamAnalysisFormInput.sectionWidthComboBox.Text.ToString()));
+                            beamAnalysisFormInput.sectionWidthComboBox.Text));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
 
@@ -95,10 +92,10 @@ namespace beamAnalyzer
                             beamAnalysisFormInput.numberOfBottomReinforcementSlider.Value.ToString()));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                         sectionInfoParagraph.Inlines.Add(new Run("bottom reinforcement diameter (mm)" + "\t\t\t :  " +
-                            beamAnalysisFormInput.bottomReinforcementDiameterComboBox.Text.ToString()));
+                            beamAnalysisFormInput.bottomReinforcementDiameterComboBox.Text));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                         sectionInfoParagraph.Inlines.Add(new Run("distance of bottom reinforcement to bottom fiber (mm)" + " \t :  " +
-                            beamAnalysisFormInput.bottomReinforcementToBottomComboBox.Text.ToString()));
+                            beamAnalysisFormInput.bottomReinforcementToBottomComboBox.Text));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
 
@@ -109,15 +106,14 @@ namespace beamAnalyzer
                             beamAnalysisFormInput.numberOfUpperReinforcementSlider.Value.ToString()));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                         sectionInfoParagraph.Inlines.Add(new Run("upper reinforcement diameter (mm)" + "\t\t\t :  " +
-                            beamAnalysisFormInput.upperReinforcementDiameterComboBox.Text.ToString()));
+                            beamAnalysisFormInput.upperReinforcementDiameterComboBox.Text));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                         sectionInfoParagraph.Inlines.Add(new Run("distance of upper reinforcement to bottom fiber (mm)" + " \t :  " +
-                            beamAnalysisFormInput.upperReinforcementToTopComboBox.Text.ToString()));
+                            beamAnalysisFormInput.upperReinforcementToTopComboBox.Text));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                     }
                     //== manual vertices definition
-                    if (beamAnalysisFormInput.manualSectionDefinitionCheckBox.IsChecked == true &&
-                        beamAnalysisFormInput.manualSectionDefinitionCheckBox.IsChecked != null)
+                    if (beamAnalysisFormInput.manualSectionDefinitionCheckBox.IsChecked == true)
                     {
                         sectionInfoParagraph.Inlines.Add(new Bold(new Run("Section Shape Definition (manually defined)")));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
@@ -127,14 +123,14 @@ namespace beamAnalyzer
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
 
                         // section info data
-                        sectionInfoParagraph.Inlines.Add(new Run(beamAnalysisFormInput.manualSectionDefinitionTextBox.Text.ToString()));
+                        sectionInfoParagraph.Inlines.Add(new Run(beamAnalysisFormInput.manualSectionDefinitionTextBox.Text));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
 
                         // manual reinforcement definition info data
                         sectionInfoParagraph.Inlines.Add(new Run("reinforcement definition are as follow : "));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
-                        sectionInfoParagraph.Inlines.Add(new Run(beamAnalysisFormInput.manuallyDefinedReinforcementTextBox.Text.ToString()));
+                        sectionInfoParagraph.Inlines.Add(new Run(beamAnalysisFormInput.manuallyDefinedReinforcementTextBox.Text));
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                         sectionInfoParagraph.Inlines.Add(new LineBreak());
                     }
@@ -148,63 +144,56 @@ namespace beamAnalyzer
                     materialInfoParagraph.FontSize = 11;
 
                     // if concrete defied using preset method
-                    if (beamAnalysisFormInput.presetConcretePropertiesRadioButton.IsChecked == true &&
-                        beamAnalysisFormInput.presetConcretePropertiesRadioButton.IsChecked != null)
+                    if (beamAnalysisFormInput.presetConcretePropertiesRadioButton.IsChecked == true)
                     {
                         materialInfoParagraph.Inlines.Add(new Run("concrete material defined using preset definition"));
                         materialInfoParagraph.Inlines.Add(new LineBreak());
                         
                         // if preset strength in MPa
-                        if(beamAnalysisFormInput.MPaConcretePresetRadioButton.IsChecked == true &&
-                            beamAnalysisFormInput.MPaConcretePresetRadioButton.IsChecked != null)
+                        if(beamAnalysisFormInput.MPaConcretePresetRadioButton.IsChecked == true)
                         {
                             materialInfoParagraph.Inlines.Add(new Run("preset concrete strength (in MPa)" + " \t\t\t\t :  " +
-                                beamAnalysisFormInput.MPaConcretePresetStrengthComboBox.Text.ToString()));
+                                beamAnalysisFormInput.MPaConcretePresetStrengthComboBox.Text));
                             materialInfoParagraph.Inlines.Add(new LineBreak());
                         }
 
                         // if preset strength in PSI
-                        if (beamAnalysisFormInput.psiConcretePresetRadioButton.IsChecked == true &&
-                            beamAnalysisFormInput.psiConcretePresetRadioButton.IsChecked != null)
+                        if (beamAnalysisFormInput.psiConcretePresetRadioButton.IsChecked == true)
                         {
                             materialInfoParagraph.Inlines.Add(new Run("preset concrete strength (in psi)" + " \t\t\t\t :  " +
-                                beamAnalysisFormInput.psiConcretePresetStrengthComboBox.Text.ToString()));
+                                beamAnalysisFormInput.psiConcretePresetStrengthComboBox.Text));
                             materialInfoParagraph.Inlines.Add(new LineBreak());
                         }
                     }
                     
                     // if concrete defined manually
-                    if (beamAnalysisFormInput.manuallyDefinedConcretePropertiesRadioButton.IsChecked == true &&
-                        beamAnalysisFormInput.manuallyDefinedConcretePropertiesRadioButton.IsChecked != null)
+                    if (beamAnalysisFormInput.manuallyDefinedConcretePropertiesRadioButton.IsChecked == true)
                     {
                         materialInfoParagraph.Inlines.Add(new Run("manual definition of concrete stress strain properties, as follow"));
                         materialInfoParagraph.Inlines.Add(new LineBreak());
 
                         // The concrete data is read from the manual input window instance. That
                         // instance has to exist whenever the manual concrete option is checked.
-                        materialInfoParagraph.Inlines.Add(new Run(beamAnalysisFormInput.manualConcretePropertiesInputWindowInstance.concreteStressStrainDataTextBox.Text.ToString()));
+                        materialInfoParagraph.Inlines.Add(new Run(beamAnalysisFormInput.manualConcretePropertiesInputWindowInstance.concreteStressStrainDataTextBox.Text));
                         materialInfoParagraph.Inlines.Add(new LineBreak());
                     }
 
                     // if preset steel strength
-                    if (beamAnalysisFormInput.presetSteelPropertiesRadioButton.IsChecked == true &&
-                        beamAnalysisFormInput.presetSteelPropertiesRadioButton.IsChecked != null)
+                    if (beamAnalysisFormInput.presetSteelPropertiesRadioButton.IsChecked == true)
                     {
                         // if preset strength in MPa
-                        if (beamAnalysisFormInput.MpaSteelStrengthRadioButton.IsChecked == true &&
-                            beamAnalysisFormInput.MpaSteelStrengthRadioButton.IsChecked != null)
+                        if (beamAnalysisFormInput.MpaSteelStrengthRadioButton.IsChecked == true)
                         {
                             materialInfoParagraph.Inlines.Add(new Run("preset steel strength (MPa)" + " \t\t\t\t :  " +
-                                beamAnalysisFormInput.MPaSteelStrengthComboBox.Text.ToString()));
+                                beamAnalysisFormInput.MPaSteelStrengthComboBox.Text));
                             materialInfoParagraph.Inlines.Add(new LineBreak());
                         }
 
                         // if preset strength in ksi
-                        if (beamAnalysisFormInput.ksiSteelStrengthRadioButton.IsChecked == true &&
-                            beamAnalysisFormInput.ksiSteelStrengthRadioButton.IsChecked != null)
+                        if (beamAnalysisFormInput.ksiSteelStrengthRadioButton.IsChecked == true)
                         {
                             materialInfoParagraph.Inlines.Add(new Run("preset steel strength (ksi)" + " \t\t\t\t :  " +
-                                beamAnalysisFormInput.ksiSteelStrengthComboBox.Text.ToString()));
+                                beamAnalysisFormInput.ksiSteelStrengthComboBox.Text));
                             materialInfoParagraph.Inlines.Add(new LineBreak());
                         }                        
                     }
@@ -214,7 +203,7 @@ namespace beamAnalyzer
                         materialInfoParagraph.Inlines.Add(new Run("manual definition of steel stress strain properties, as follow"));
                         materialInfoParagraph.Inlines.Add(new LineBreak());
 
-                        materialInfoParagraph.Inlines.Add(new Run(beamAnalysisFormInput.manualSteelPropertiesInputWindowInstance.steelStressStrainDataTextBox.Text.ToString()));
+                        materialInfoParagraph.Inlines.Add(new Run(beamAnalysisFormInput.manualSteelPropertiesInputWindowInstance.steelStressStrainDataTextBox.Text));
                         materialInfoParagraph.Inlines.Add(new LineBreak());
                     }
 
@@ -276,12 +265,12 @@ namespace beamAnalyzer
                                 newTableRow.Cells.Add(newTableCell);
 
                                 // section balance state
-                                bool sectionStateAfterIteartion = convertToTrueFalseFromInteger((int)pointMomentCurvatureDataInput[i, 5]);
-                                newTableCell = new TableCell(new Paragraph(new Run(sectionStateAfterIteartion.ToString())));
+                                bool concreteCrushed = convertToTrueFalseFromInteger((int)pointMomentCurvatureDataInput[i, 5]);
+                                newTableCell = new TableCell(new Paragraph(new Run(concreteCrushed.ToString())));
                                 newTableCell.TextAlignment = TextAlignment.Center;
                                 newTableRow.Cells.Add(newTableCell);
 
-                                // number of iterations
+                                // steel yield
                                 newTableCell = new TableCell(new Paragraph(new Run( 
                                     convertToTrueFalseFromInteger((int)pointMomentCurvatureDataInput[i, 6]).ToString())));
                                 newTableCell.TextAlignment = TextAlignment.Center;
@@ -313,15 +302,15 @@ namespace beamAnalyzer
                     {
                         // The license line is appended to the end of sectionTwo, after the website
                         // paragraph. It is therefore the last line of the results page.
-                        string pstringLicenseMessage = "license registered for " + stringLicenseEmailInput;
-                        Paragraph pBlockUIContainer = new Paragraph(new Run(pstringLicenseMessage));
-                        pBlockUIContainer.TextAlignment = TextAlignment.Center;
+                        string stringLicenseMessage = "license registered for " + stringLicenseEmailInput;
+                        Paragraph licenseParagraph = new Paragraph(new Run(stringLicenseMessage));
+                        licenseParagraph.TextAlignment = TextAlignment.Center;
                         
-                        pBlockUIContainer.FontSize = 10;
+                        licenseParagraph.FontSize = 10;
 
                         // sectionTwo has BreakPageBefore set, so the table and this line always
                         // start on a new printed page.
-                        sectionTwo.Blocks.Add(pBlockUIContainer);
+                        sectionTwo.Blocks.Add(licenseParagraph);
                     }
 
                 
@@ -423,10 +412,9 @@ namespace beamAnalyzer
         private void DoThePrint(FlowDocument document)
         {    
             // clone the original document
-            FlowDocument printDoc = new FlowDocument();
             // The document is printed from a copy because the paginator's PageSize and PagePadding
             // are changed below. This keeps the on-screen layout inside the viewer untouched.
-            printDoc = WPFObjectCopier.Clone(document);
+            FlowDocument printDoc = WPFObjectCopier.Clone(document);
             
             // open printing window and obtain printing parameters
             PrintDocumentImageableArea ia = null;
@@ -464,43 +452,43 @@ namespace beamAnalyzer
 
             Paragraph projectInfoParagraph = new Paragraph();
             projectInfoParagraph.FontSize = 11;
-            if (projectNameTextBox.Text.ToString() != "")
+            if (projectNameTextBox.Text != "")
             {
                 projectInfoParagraph.Inlines.Add(new Run("Project Name :"));
                 projectInfoParagraph.Inlines.Add(new LineBreak());
-                projectInfoParagraph.Inlines.Add(new Run(projectNameTextBox.Text.ToString()));
+                projectInfoParagraph.Inlines.Add(new Run(projectNameTextBox.Text));
                 projectInfoParagraph.Inlines.Add(new LineBreak());
             }
 
 
-            if (projectDescriptionTextBox.Text.ToString() != "")
+            if (projectDescriptionTextBox.Text != "")
             {
                 projectInfoParagraph.Inlines.Add(new Run("Project Description :"));
                 projectInfoParagraph.Inlines.Add(new LineBreak());
-                projectInfoParagraph.Inlines.Add(new Run(projectDescriptionTextBox.Text.ToString()));
+                projectInfoParagraph.Inlines.Add(new Run(projectDescriptionTextBox.Text));
                 projectInfoParagraph.Inlines.Add(new LineBreak());
             }
 
-            if (projectEngineerTextBox.Text.ToString() != "")
+            if (projectEngineerTextBox.Text != "")
             {
                 projectInfoParagraph.Inlines.Add(new Run("Project Engineer :"));
                 projectInfoParagraph.Inlines.Add(new LineBreak());
-                projectInfoParagraph.Inlines.Add(new Run(projectEngineerTextBox.Text.ToString()));
+                projectInfoParagraph.Inlines.Add(new Run(projectEngineerTextBox.Text));
                 projectInfoParagraph.Inlines.Add(new LineBreak());
             }
 
-            if (commentTextBox.Text.ToString() != "")
+            if (commentTextBox.Text != "")
             {
                 projectInfoParagraph.Inlines.Add(new Run("Comment :"));
                 projectInfoParagraph.Inlines.Add(new LineBreak());
-                projectInfoParagraph.Inlines.Add(new Run(commentTextBox.Text.ToString()));
+                projectInfoParagraph.Inlines.Add(new Run(commentTextBox.Text));
                 projectInfoParagraph.Inlines.Add(new LineBreak());
             }
 
             // When all four boxes are empty, the same placeholder text is shown that the
             // constructor writes before any typing happens.
-            if (projectNameTextBox.Text.ToString() == "" && projectDescriptionTextBox.Text.ToString() == ""
-                && projectEngineerTextBox.Text.ToString() == "" && commentTextBox.Text.ToString() == "")
+            if (projectNameTextBox.Text == "" && projectDescriptionTextBox.Text == ""
+                && projectEngineerTextBox.Text == "" && commentTextBox.Text == "")
             {
                 projectInfoParagraph.Inlines.Add(new Run("project description not available"));
                 projectInfoParagraph.Inlines.Add(new LineBreak());
@@ -559,8 +547,8 @@ namespace beamAnalyzer
             string s = XamlWriter.Save(source);
             StringReader stringReader = new StringReader(s);
             XmlReader xmlReader = XmlReader.Create(stringReader);
-            T newCanvas = (T)XamlReader.Load(xmlReader);
-            return newCanvas;
+            T copy = (T)XamlReader.Load(xmlReader);
+            return copy;
         }
     }
 }
