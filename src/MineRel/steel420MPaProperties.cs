@@ -25,18 +25,18 @@ namespace MineRel
                 { 470000000.0, 0.200 },
             };
 
-            // GO must be set before the strain is made positive below. After that point the
-            // original sign is gone.
-            bool GO = false;
+            // strainIsNegative must be set before the strain is made positive below. After that
+            // point the original sign is gone.
+            bool strainIsNegative = false;
 
             if (strainInput < 0.0)
             {
-                GO = true;   
+                strainIsNegative = true;   
             }
 
             if (strainInput > 0.0)
             {
-                GO = false;
+                strainIsNegative = false;
             }
 
             if (strainInput < 0.0)
@@ -60,12 +60,12 @@ namespace MineRel
                 }
             }
 
-            if (GO)  //only for negative strains of steel component of strain
+            if (strainIsNegative)  //only for negative strains of steel component of strain
             {
                 return -1.0 * StressOutput;
             }
 
-            else if (GO == false)
+            else if (strainIsNegative == false)
             {
                 return StressOutput;
             }
