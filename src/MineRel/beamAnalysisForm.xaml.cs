@@ -198,9 +198,9 @@ namespace MineRel
             int strainKey = 0;
             #region
             // Rows are reordered by column 2 scaled to an integer key, (int)(value * 10000), in
-            // ascending key order. strainKey walks the keys 0, 1, 2 and so on, and each pass copies every
-            // row with that key. For example, 0.0002 gives key 2 and 0.00029 also gives key 2.
-            // Rows with equal keys keep their original relative order.
+            // ascending key order. strainKey walks the keys 0, 1, 2 and so on, and each pass copies
+            // every row with that key. For example, 0.0002 gives key 2 and 0.00029 also gives key
+            // 2. Rows with equal keys keep their original relative order.
             for (int k = 0; k < ((pointMomentCurvatureData.Length) / 7); )
             {
                 for (int i = 0; i < ((pointMomentCurvatureData.Length) / 7); i++)
@@ -1006,9 +1006,9 @@ namespace MineRel
                 // point.
                 circlePoints[i].Margin = new Thickness(polyLine.Points[i].X - (circlePoints[i].Width / 2), polyLine.Points[i].Y - (circlePoints[i].Height / 2), 0, 0);
 
-                // Point 0 is the origin added in RunWorkerCompleted and has no data row. dataRowNumber
-                // therefore runs one behind i, and the tooltip shows curvature, moment to 4
-                // decimals.
+                // Point 0 is the origin added in RunWorkerCompleted and has no data row.
+                // dataRowNumber therefore runs one behind i, and the tooltip shows curvature,
+                // moment to 4 decimals.
                 if (i == 0)
                 {
                     circlePoints[i].ToolTip = " 0.0 , 0.0 ";
